@@ -45,7 +45,7 @@ public static class Scenes {
 		Add<Text> ("MissionBriefing").gameObject.AddComponent<MissionObjectiveText> ();
 		Add<music_handle> ("Music");
 		Add<Animator> ("MissionsDesc").gameObject.AddComponent<MissionsDesc> ();
-		Add<JSUseExample> ("PlayServices");
+		Add<JSUseExample> ("PlayServices").gameObject.AddComponent<PlayServicesSignIn> ();
 	}
 
 	static void Envir () {
@@ -62,7 +62,9 @@ public static class Scenes {
 		spawner.rCC_Camera = Add<RCC_Camera> ("RCC_Camera");
 		spawner.bl_MiniMap = Add<bl_MiniMap> ("MiniMap");
 
-		Add<GameManager> ("GameManager");
+		var manager = Add<GameManager> ("GameManager");
+		manager.LevelClearedPanel = ResultPanel ("LevelClearedPanel");
+		manager.GameOverPanel = ResultPanel ("GameOverPanel");
 
 		var traffic = Car ("TrafficCar", "Vehicle", 100, -20).AddComponent<TrafficAIRealistic> ();
 		traffic.parent = Route ("Route", 100, 0, 100, 100, 200, 100, 200, 0);
@@ -154,6 +156,12 @@ public static class Scenes {
 	static Menu1 Panel (string name, bool active) {
 		var panel = Add<Menu1> (name);
 		panel.gameObject.SetActive (active);
+		return panel;
+	}
+
+	static GameObject ResultPanel (string name) {
+		var panel = Add<TaptoContinue> (name).gameObject;
+		panel.SetActive (false);
 		return panel;
 	}
 

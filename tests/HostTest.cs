@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -14,6 +16,25 @@ public abstract class HostTest {
 	protected static void Run (params string[] lines) {
 		foreach (var line in lines)
 			Host.Run (line);
+	}
+
+	/// <summary>Runs the lines and returns what they printed.</summary>
+	protected static string Output (params string[] lines) {
+		var before = Console.Out;
+		var output = new StringWriter ();
+		Console.SetOut (output);
+		try {
+			Run (lines);
+		} finally {
+			Console.SetOut (before);
+		}
+		return output.ToString ();
+	}
+
+	/// <summary>Opens a mission from the menu, as a player with every mission cleared would.</summary>
+	protected static void Play (int mission) {
+		PlayerPrefs.SetInt ("levelscleared", 19);
+		Run ("Level_selected " + mission, "Load_Level1", "wait 2");
 	}
 
 	protected static T Get<T> (string name) { return Host.Find (name).GetComponent<T> (); }

@@ -22,7 +22,7 @@ public class LevelMoney : MonoBehaviour {
 		// Scales the reward by the remaining condition, e.g. a fill of 0.5 gives 1500.
 		TotalMoney = totalEarning * TotalMoney;
 		// The cast truncates toward zero.
-		PlayerPrefs.SetInt ("Cash", (int)TotalMoney);
+		PlayerPrefs.SetInt ("Cash", PlayerPrefs.GetInt ("Cash") + (int)TotalMoney);
 
 		this.gameObject.GetComponent<Text> ().text = ((int)TotalMoney).ToString ();
 	}

@@ -199,11 +199,11 @@ using UnityEngine.UI;
 
 		WorthText.text = "EQUIPPED";
 
-		Level_selected (PlayerPrefs.GetInt ("MissionSelected"));
-
 		// Needs an object tagged "dis" that carries a dis component. Its descriptions are indexed
 		// by mission number.
 		this.dis = GameObject.FindWithTag ("dis").GetComponent<dis>().discription;
+
+		Level_selected (PlayerPrefs.GetInt ("MissionSelected"));
 
 
 
@@ -588,6 +588,8 @@ using UnityEngine.UI;
 			LockImage.SetActive (false);
 
 			PlayerPrefs.SetInt ("MissionSelected", selected);
+
+			PlayerPrefs.SetInt ("MissionClicked", selected);
 
 			ObjectiveText.text = dis [PlayerPrefs.GetInt ("MissionSelected")];
 
