@@ -18,13 +18,13 @@ public abstract class HostTest {
 			Host.Run (line);
 	}
 
-	/// <summary>Runs the lines and returns what they printed.</summary>
-	protected static string Output (params string[] lines) {
+	/// <summary>Runs the action and returns what it printed.</summary>
+	protected static string Output (Action action) {
 		var before = Console.Out;
 		var output = new StringWriter ();
 		Console.SetOut (output);
 		try {
-			Run (lines);
+			action ();
 		} finally {
 			Console.SetOut (before);
 		}
