@@ -78,7 +78,7 @@ public static class Host {
 	/// <summary>Calls the public method on every active script that has it, with a whole number or a menu.</summary>
 	static void Click (string[] words) {
 		object[] arguments = words.Length < 2 ? null : new object [] { int.TryParse (words [1], out int n) ? n : Find (words [1]).GetComponent<Menu1> () };
-		var targets = Engine.Objects.ToArray ().Where (o => o.activeInHierarchy).SelectMany (o => o.GetComponents<MonoBehaviour> ())
+		var targets = Engine.Active ().SelectMany (o => o.GetComponents<MonoBehaviour> ())
 			.Where (b => b.enabled && b.GetType ().GetMethod (words [0]) != null).ToList ();
 		if (targets.Count == 0)
 			Console.WriteLine ("nothing answers " + words [0]);
@@ -98,7 +98,7 @@ public static class Host {
 	}
 
 	static void PrintTexts () {
-		foreach (var text in Engine.Objects.ToArray ().Where (o => o.activeInHierarchy).SelectMany (o => o.GetComponents<Text> ()))
+		foreach (var text in Engine.Active ().SelectMany (o => o.GetComponents<Text> ()))
 			if (!shown.TryGetValue (text, out string before) || before != text.text) {
 				shown [text] = text.text;
 				Console.WriteLine (text.gameObject.name + ": " + text.text);

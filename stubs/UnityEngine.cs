@@ -182,7 +182,7 @@ namespace UnityEngine {
 	/// Update, due Invokes and coroutines, the IK pass, camera rendering and OnGUI.
 	/// </summary>
 	public static class Engine {
-		public const float FrameTime = 0.02f;
+		const float FrameTime = 0.02f;
 		public static readonly List<GameObject> Objects = new List<GameObject> ();
 		internal static int frameCount;
 		static string guiClick;
@@ -219,7 +219,7 @@ namespace UnityEngine {
 
 		internal static bool Clicked (string label) { return label == guiClick; }
 
-		internal static IEnumerable<GameObject> Active () { return Objects.ToArray ().Where (o => o.activeInHierarchy); }
+		public static IEnumerable<GameObject> Active () { return Objects.ToArray ().Where (o => o.activeInHierarchy); }
 
 		static IEnumerable<MonoBehaviour> Live () {
 			return Objects.ToArray ().SelectMany (o => o.GetComponents<MonoBehaviour> ()).Where (b => b.enabled && b.gameObject.activeInHierarchy);
