@@ -210,7 +210,7 @@ namespace UnityEngine {
 				Send (b, "OnAnimatorIK");
 			foreach (var camera in Active ().Select (o => o.GetComponent<Camera> ()).Where (c => c && c.enabled))
 				foreach (var message in new [] { "OnPreRender", "OnPostRender" })
-					foreach (var b in camera.gameObject.GetComponents<MonoBehaviour> ())
+					foreach (var b in camera.gameObject.GetComponents<MonoBehaviour> ().Where (b => b.enabled))
 						Send (b, message);
 			guiClick = click;
 			Broadcast ("OnGUI");

@@ -11,7 +11,7 @@ public class MenuTests : HostTest {
 		Assert.True (PlayerPrefs.HasKey ("Quality"));
 		Assert.Equal (2000, PlayerPrefs.GetInt ("Cash"));
 		Assert.Equal (1, PlayerPrefs.GetInt ("Car0"));
-		Assert.Equal (1, PlayerPrefs.GetInt ("MissionSelected"));
+		Assert.Equal (0, PlayerPrefs.GetInt ("MissionSelected"));
 		Assert.Equal (1, PlayerPrefs.GetInt ("DayNight0"));
 		Assert.Equal (0, PlayerPrefs.GetInt ("DayNight1"));
 		Assert.True (Host.Find ("Car0").activeSelf);

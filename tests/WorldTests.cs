@@ -56,10 +56,12 @@ public class WorldTests : HostTest {
 		Assert.True (traffic.trafficStop);
 		Run ("exit Junction TrafficCar");
 		Assert.False (traffic.trafficStop);
-		Run ("wait 100", "enter Junction TrafficCar");
+		Object.Instantiate (traffic.gameObject, traffic.transform.position, Quaternion.identity).name = "TrafficCar2";
+		Run ("wait 100", "enter Junction TrafficCar", "enter Junction TrafficCar2");
 		Get<RoadTrafficControl> ("Junction").States = RoadTrafficControl.TrafficState.AllowAll;
 		Run ("wait 51");
 		Assert.False (traffic.trafficStop);
+		Assert.False (Get<TrafficAIRealistic> ("TrafficCar2").trafficStop);
 		Run ("enter Junction TrafficCar");
 		Assert.False (traffic.trafficStop);
 	}
@@ -103,14 +105,9 @@ public class WorldTests : HostTest {
 	}
 
 	[Fact]
-	public void FogFollowsTheCameraComponentWhileItRenders () {
+	public void CameraRendersWithoutFogThenRestoresIt () {
 		Play (0);
 		var camera = Get<disableFogCamera> ("MainCamera");
-		camera.OnPreRender ();
-		Assert.True (RenderSettings.fog);
-		camera.OnPostRender ();
-		Assert.False (RenderSettings.fog);
-		camera.enabled = false;
 		RenderSettings.fog = true;
 		camera.OnPreRender ();
 		Assert.False (RenderSettings.fog);

@@ -7,7 +7,7 @@ public class disableFogCamera : MonoBehaviour  {
 	public void  OnPreRender (){
 		// Fog is a global setting shared by all cameras, so save it for OnPostRender to restore.
 		revertFogState = RenderSettings.fog;
-		RenderSettings.fog = enabled;
+		RenderSettings.fog = false;
 	}
 
 

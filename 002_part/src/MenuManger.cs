@@ -93,7 +93,7 @@ using UnityEngine.UI;
 		PlayerPrefs.SetInt ("Sounds", 1);
 
 		// GetInt returns 0 for a missing key, so this first-run seed runs until "OnceOnly" is
-		// written. It gives 2000 cash, makes the first model owned and selects mission 1.
+		// written. It gives 2000 cash, makes the first model owned and selects mission 0, the first.
 		if(PlayerPrefs.GetInt("OnceOnly") == 0)
 
 		{
@@ -102,7 +102,7 @@ using UnityEngine.UI;
 
 			PlayerPrefs.SetInt (Models [0].name,1);
 
-			PlayerPrefs.SetInt ("MissionSelected",1);
+			PlayerPrefs.SetInt ("MissionSelected",0);
 
 			PlayerPrefs.SetInt ("OnceOnly", 1);
 

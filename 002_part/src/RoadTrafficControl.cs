@@ -1,14 +1,15 @@
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Junction trigger: in StopAll it halts tagged vehicles that enter. After a switch to AllowAll,
-/// the polling below releases the stored vehicle.
+/// the polling below releases the stored vehicles.
 /// </summary>
 public class RoadTrafficControl : MonoBehaviour {
 	public enum TrafficState{StopAll,AllowAll,Empty};
 	public TrafficState States;
-	private GameObject CurrentVehicle;
+	private List<GameObject> CurrentVehicles = new List<GameObject> ();
 	private bool VehicleDetected;
 	
 	
@@ -30,7 +31,7 @@ public class RoadTrafficControl : MonoBehaviour {
 			// The vehicle's root must carry TrafficAIRealistic.
 			other.transform.root.GetComponent<TrafficAIRealistic>().trafficStop=true;
 			VehicleDetected=true;
-			CurrentVehicle=other.gameObject;
+			CurrentVehicles.Add (other.gameObject);
 		}
 		
 	}
@@ -39,6 +40,7 @@ public class RoadTrafficControl : MonoBehaviour {
 		if(other.tag=="Vehicle")
 		{
 			other.transform.root.GetComponent<TrafficAIRealistic>().trafficStop=false;
+			CurrentVehicles.Remove (other.gameObject);
 			
 		}
 		
@@ -47,8 +49,9 @@ public class RoadTrafficControl : MonoBehaviour {
 	{
 		if(States==TrafficState.AllowAll && VehicleDetected==true)	
 		{
-			// Releases only CurrentVehicle, the last one that entered during StopAll.
-			CurrentVehicle.transform.root.GetComponent<TrafficAIRealistic>().trafficStop=false;
+			// Releases every vehicle that entered during StopAll and has not left.
+			foreach (GameObject vehicle in CurrentVehicles)
+				vehicle.transform.root.GetComponent<TrafficAIRealistic>().trafficStop=false;
 		}
 		
 		
