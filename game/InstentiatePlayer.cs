@@ -25,7 +25,7 @@ public class InstentiatePlayer : MonoBehaviour {
 
 		// Spawns the prefab at index "CarSelected", so CarsPrefebs must follow the same order as
 		// the menu's Models.
-		Transform currentCar = (Instantiate (CarsPrefebs [PlayerPrefs.GetInt ("CarSelected")], instantiatePoint.position, instantiatePoint.rotation) as GameObject).transform;
+		Transform currentCar = Instantiate (CarsPrefebs [PlayerPrefs.GetInt ("CarSelected")], instantiatePoint.position, instantiatePoint.rotation).transform;
 
 
 

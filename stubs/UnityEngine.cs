@@ -20,12 +20,11 @@ namespace UnityEngine {
 		/// <summary>
 		/// Copies a GameObject and its components (Awake runs on the copies) into the scene.
 		/// </summary>
-		public static Object Instantiate (Object original, Vector3 position, Quaternion rotation) {
-			var source = (GameObject)original;
-			var copy = new GameObject (source.name) { tag = source.tag };
+		public static GameObject Instantiate (GameObject original, Vector3 position, Quaternion rotation) {
+			var copy = new GameObject (original.name) { tag = original.tag };
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
-			foreach (var component in source.components.Skip (1))
+			foreach (var component in original.components.Skip (1))
 				copy.Attach (component.CopyTo (copy));
 			return copy;
 		}
