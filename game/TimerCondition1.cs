@@ -22,7 +22,6 @@ public class TimerCondition1 : MonoBehaviour {
 	}
 	
 	void Update () {
-		float d=Vector3.Distance(Player.position,AICar.position);
 		Totaltime -= Time.deltaTime;
 		// Held at zero so the text never shows a negative count and the fill stops at 0.
 		if (Totaltime <= 0) {
