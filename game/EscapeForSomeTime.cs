@@ -10,7 +10,7 @@ public class EscapeForSomeTime : MonoBehaviour {
 	float TotalInitialTime;
 	public float Totaltime=120;
 	float[] PlayerAICarDistance;
-	int j;
+	int nearestCar;
 	public Text infoTExt;
 	public int DistanceCondition;
 
@@ -29,20 +29,20 @@ public class EscapeForSomeTime : MonoBehaviour {
 			PlayerAICarDistance [i] = Vector3.Distance (Player.position, AICar [i].transform.position);
 		}
 		// Reads slots 0 to 3, so at least four objects tagged "AIcar" must exist. If no branch
-		// matches, j keeps the previous frame's index.
+		// matches, nearestCar keeps the previous frame's index.
 		if (PlayerAICarDistance [0] < PlayerAICarDistance [1] && PlayerAICarDistance [0] < PlayerAICarDistance [2] && PlayerAICarDistance [0] < PlayerAICarDistance [3]) {
-			j = 0;
+			nearestCar = 0;
 		} else if (PlayerAICarDistance [1] < PlayerAICarDistance [0] && PlayerAICarDistance [1] < PlayerAICarDistance [2] && PlayerAICarDistance [1] < PlayerAICarDistance [3]) {
-			j = 1;
+			nearestCar = 1;
 		} else if (PlayerAICarDistance [2] < PlayerAICarDistance [1] && PlayerAICarDistance [2] < PlayerAICarDistance [0] && PlayerAICarDistance [2] < PlayerAICarDistance [3]) {
-			j = 2;
+			nearestCar = 2;
 		} else if (PlayerAICarDistance [3] < PlayerAICarDistance [1] && PlayerAICarDistance [3] < PlayerAICarDistance [0] && PlayerAICarDistance [3] < PlayerAICarDistance [0]) {
-			j = 3;
+			nearestCar = 3;
 		}
-		infoTExt.text = "Minimum Distance:\n" + Mathf.RoundToInt (PlayerAICarDistance [j]) + "/" + DistanceCondition;
+		infoTExt.text = "Minimum Distance:\n" + Mathf.RoundToInt (PlayerAICarDistance [nearestCar]) + "/" + DistanceCondition;
 		// The bar drains only while the nearest car stays beyond DistanceCondition. Example:
 		// Totaltime 120 with 30 s spent → fill 90/120 = 0.75.
-		if (PlayerAICarDistance [j] > DistanceCondition) {
+		if (PlayerAICarDistance [nearestCar] > DistanceCondition) {
 			Totaltime -= Time.deltaTime;
 			TimerValue.fillAmount = Totaltime / TotalInitialTime;
 			if (TimerValue.fillAmount <= 0) {

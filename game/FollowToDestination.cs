@@ -27,7 +27,7 @@ public class FollowToDestination : MonoBehaviour
     void Update()
     {
         float distance = Vector3.Distance(Player.position, AICar.position);
-        float distance2 = Vector3.Distance(AICar.position, Destination.position);
+        float destinationDistance = Vector3.Distance(AICar.position, Destination.position);
         // With MinCaptureDistance 40, a 20 unit gap gives 0.5, which is the middle band.
         float Normalized = distance / MinCaptureDistance;
         
@@ -81,7 +81,7 @@ public class FollowToDestination : MonoBehaviour
 
         
 
-        if (distance2 < 10.0f)
+        if (destinationDistance < 10.0f)
         {
             AICar.GetComponent <Rigidbody>().constraints = RigidbodyConstraints.FreezeRotation | RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezePositionY;
             

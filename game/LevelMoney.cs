@@ -5,7 +5,7 @@ public class LevelMoney : MonoBehaviour {
 
 	private float TotalMoney;
 	public GameObject damageFill;
-	private float totalEarning;
+	private float damageFillAmount;
 	// Use this for initialization
 	void Start () {
 		TotalMoney = 3000;
@@ -17,10 +17,10 @@ public class LevelMoney : MonoBehaviour {
 
 	public void UpdatingMoney()
 	{
-		totalEarning = damageFill.GetComponent<Image> ().fillAmount;
-		Debug.Log (totalEarning);
+		damageFillAmount = damageFill.GetComponent<Image> ().fillAmount;
+		Debug.Log (damageFillAmount);
 		// Scales the reward by the remaining condition, e.g. a fill of 0.5 gives 1500.
-		TotalMoney = totalEarning * TotalMoney;
+		TotalMoney = damageFillAmount * TotalMoney;
 		// The cast truncates toward zero.
 		PlayerPrefs.SetInt ("Cash", PlayerPrefs.GetInt ("Cash") + (int)TotalMoney);
 
