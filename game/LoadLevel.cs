@@ -13,10 +13,10 @@ public class LoadLevel : MonoBehaviour {
 		StartCoroutine(LoadYourAsyncScene("Level" + (PlayerPrefs.GetInt ("MissionSelected") + 1).ToString ()));
 	}
 
-	IEnumerator LoadYourAsyncScene(string index)
+	IEnumerator LoadYourAsyncScene(string sceneName)
 	{
 		// The Application loads the Scene in the background as the current Scene runs.
-		AsyncOperation asyncLoad = SceneManager.LoadSceneAsync(index, LoadSceneMode.Additive);
+		AsyncOperation asyncLoad = SceneManager.LoadSceneAsync(sceneName, LoadSceneMode.Additive);
 
 		// Wait until the asynchronous scene fully loads
 		while (!asyncLoad.isDone)
